@@ -70,7 +70,11 @@ public enum ToothFaceType
     TM_DR_Occlusion,
 
     TM_UL_Occlusion,
-    TM_UR_Occlusion
+    TM_UR_Occlusion,
+
+    // The first group of faces that TeethModel frames: Front to LeftBackMiddle - 7, the outer faces.
+    Front = TM_UL_Molar_Out,
+    LeftBackMiddle = TM_UR_Molar_In
 }
 
 /// <summary>

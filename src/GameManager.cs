@@ -262,7 +262,7 @@ public class GameManager : MonoBehaviour
 		if(currentStage>1) {
 			if(gameData.StageDataSet[currentStage-1].sceneType == SceneType.DAY) {
 				if(sData.sceneType == SceneType.NIGHT) {
-					BGManager.setSceneType (true);
+					BGManager.setSceneType (false);
 				}
 			}else {
 				if(sData.sceneType == SceneType.DAY) {
@@ -590,6 +590,7 @@ public class GameManager : MonoBehaviour
 		StartCoroutine(finalActionPlay(checkWin()));
 
         DeviceManager.stopBrushing();
+        DeviceManager.getStageScore(currentStage);
 
         speedSlide.SetSpeed(0);
 	}

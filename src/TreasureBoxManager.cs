@@ -131,6 +131,7 @@ public class TreasureBoxManager : MonoBehaviour
         }
            
         //数量增加动画
+        startIncreaseAnim();
         for (int i = 0; i < NextCount; i++)
         {
             beans[i].Play();
