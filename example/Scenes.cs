@@ -12,7 +12,8 @@ public static class Scenes
     public static void Register()
     {
         Host.RegisterScene("ChoseType", 0, () => Add<ChoseType>());
-        Host.RegisterScene("MainMenu", 1, () => Add<MainMenu>());
+        // The quit window starts hidden, as the scene file has it: no script hides it.
+        Host.RegisterScene("MainMenu", 1, () => Add<MainMenu>().Wnd_Quit.SetActive(false));
         Host.RegisterScene("Loading", 2, () => Add<LoadScene>());
         Host.RegisterScene("Game", 3, Game);
         Host.RegisterScene("Teach", 4, () => Add<TeachGameManager>());

@@ -65,6 +65,7 @@ public class BrushingSpeedSlide : MonoBehaviour {
             }
             delayedTime += Time.deltaTime;
         }
+        show();
 	}
 
     void show()

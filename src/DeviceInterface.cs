@@ -301,7 +301,7 @@ public class DeviceInterface
 
         // Each of the three sub-scores lies in [0.1, 1], so a stage scores from floor(10 * 0.3) =
         // 3 to floor(10 * 3) = 30, matching STAGE_MAX_SCORE. Example: speed 150, wide 70, time 30
-        // give 0.7, 0.8 and 0.4, so floor(10 * 1.9) = 19.
+        // give 0.6, 0.8 and 0.4, so floor(10 * 1.8) = 18.
         int mstage = Mathf.FloorToInt(StageScoreUnit * (mBrushingSpeedScore+mBrushingWideScore+ mBrushingTimeScore));
 
         // This overwrites any earlier score for the same stage.

@@ -72,13 +72,14 @@ namespace UnityEngine
 
         internal static AsyncOperation RequestLoad(string name)
         {
-            pendingLoad = scenes.First(s => s.Value.name == name).Key;
+            RequestLoad(scenes.First(s => s.Value.name == name).Key);
             var op = new AsyncOperation();
             pendingOps.Add(op);
             return op;
         }
 
-        internal static void RequestLoad(int buildIndex) => pendingLoad = buildIndex;
+        /// <summary>The load happens at the end of the frame; the first one asked for before then is made.</summary>
+        internal static void RequestLoad(int buildIndex) => pendingLoad ??= buildIndex;
 
         public static void Run(float seconds)
         {
