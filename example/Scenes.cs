@@ -20,7 +20,7 @@ public static class Scenes
         Host.RegisterScene("PosTeach", 5, () => Add<PosTeach>());
     }
 
-    public static void Game()
+    static void Game()
     {
         // The AudioManager comes first, so that AudioManager.instance is set when GameManager.Start runs.
         Add<AudioManager>();

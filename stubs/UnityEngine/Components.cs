@@ -21,7 +21,7 @@ namespace UnityEngine
         public bool loop { get; set; }
         public float volume { get; set; } = 1;
 
-        void Print(string what, AudioClip played) => Host.Print("sound: " + name + " " + what + " " + played?.name);
+        void Print(string what, AudioClip played) => Host.Print(("sound: " + name + " " + what + " " + played?.name).TrimEnd());
 
         public void Play() => Print("Play", clip);
         public void Pause() => Print("Pause", clip);
