@@ -18,14 +18,6 @@ public class GameJobTests : GameTest
 
     static float Alpha(string name) => Find(name).GetComponent<SpriteRenderer>().color.a;
 
-    static void BrushWell(GameManager gm)
-    {
-        for (int i = 0; !gm.Wnd_Result.activeSelf; i++)
-        {
-            Run("drag " + (i % 2 == 0 ? -200 : 200) + " 0", "wait 0.2");
-        }
-    }
-
     [Fact]
     public void GameStartCountsThePlayFreezesBehindTheTutorialAndClosingItStartsTheApp()
     {
@@ -200,7 +192,10 @@ public class GameJobTests : GameTest
     public void TreasureBoxOfAWellBrushedGameOpensCountsItsBeansAndCloses()
     {
         GameManager gm = StartGame();
-        BrushWell(gm);
+        for (int i = 0; !gm.Wnd_Result.activeSelf; i++)
+        {
+            Run("drag " + (i % 2 == 0 ? -200 : 200) + " 0", "wait 0.2");
+        }
         Assert.Equal(1, SaveManager.loadTeasureBoxHelp());
         Assert.Equal("芽芽豆 * 0", Text("resultText"));
         Run("wait 0.1", "TreasureBoxManager OnOpen", "wait 0.1");
