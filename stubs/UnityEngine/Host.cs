@@ -109,11 +109,7 @@ namespace UnityEngine
             live.ForEach(b => Call(b, "Update"));
             foreach (Routine r in routines.ToList())
             {
-                if (r.owner.Dead)
-                {
-                    routines.Remove(r);
-                }
-                else if (r.Ready && !r.Advance())
+                if (r.owner.Dead || r.Ready && !r.Advance())
                 {
                     routines.Remove(r);
                 }
