@@ -176,11 +176,10 @@ public class DeviceInterface
             }
         }
 
-        // When no samples were collected the count is zero, and float division gives NaN for all
-        // three means.
-        currentStageData.brushingSpeed = sum_brushingSpeed / brushingData.Count;
-        currentStageData.brushingWide = sum_brushingWide / brushingData.Count;
-        currentStageData.brushingTime = sum_brushingTime / brushingData.Count;
+        // When no samples were collected the sums are divided by one, so all three means are zero.
+        currentStageData.brushingSpeed = sum_brushingSpeed / Mathf.Max(1, brushingData.Count);
+        currentStageData.brushingWide = sum_brushingWide / Mathf.Max(1, brushingData.Count);
+        currentStageData.brushingTime = sum_brushingTime / Mathf.Max(1, brushingData.Count);
 
     }
 

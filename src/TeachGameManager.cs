@@ -66,8 +66,9 @@ public class TeachGameManager : MonoBehaviour {
         ExitGameView.SetActive(false);
         bool showJump = false;
         JumpButton.SetActive(showJump);
-        // Clearing once lets DisplayGameStartCountDown run again on replay.
+        // Clearing once and isjump lets the timeline and DisplayGameStartCountDown run again on replay.
         once = false;
+        isjump = false;
     }
     void OnGUI()
     {

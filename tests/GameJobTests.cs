@@ -170,6 +170,16 @@ public class GameJobTests : GameTest
     }
 
     [Fact]
+    public void DeviceGameWithoutReadingsScoresTheFloorEveryStageAndGivesNoBeans()
+    {
+        Global.DeviceConnected = true;
+        GameManager gm = StartGame();
+        Until(() => gm.Wnd_Result.activeSelf);
+        Assert.All(gm.DeviceManager.StageScores, s => Assert.Equal(3, s));
+        Assert.False(Active("TreasureBoxManager"));
+    }
+
+    [Fact]
     public void EndOfGameShowsTheAppScoreHeadlineTipsAndLevel()
     {
         Run("app endscore 85", "app getTips 1,5!!!多刷后牙", "app scoreUp 850");

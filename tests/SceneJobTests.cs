@@ -100,6 +100,14 @@ public class SceneJobTests : GameTest
 
         Run("TeachGameManager jumpBefor", "wait 2.1");
         Assert.Equal(2, Count("app: startTeachBrush()"));
+
+        // A lesson replayed after a skip runs its whole timeline again.
+        Run("wait 10.1", "TeachGameManager rePlayGame", "TeachGameManager FloatingbrushLeft", "wait 14.9");
+        Assert.False(Active("tishi"));
+        Run("wait 0.2");
+        Assert.True(Active("tishi"));
+        Run("wait 16");
+        Assert.Equal(3, Count("app: startTeachBrush()"));
     }
 
     [Fact]
