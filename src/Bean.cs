@@ -35,8 +35,11 @@ public class Bean : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        // Hidden until Play activates it.
-        gameObject.SetActive(false);
+        // Hidden until Play activates it; a bean that Play started before Start stays shown.
+        if (!animStarted)
+        {
+            gameObject.SetActive(false);
+        }
     }
 
     void init()

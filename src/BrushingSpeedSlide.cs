@@ -39,6 +39,11 @@ public class BrushingSpeedSlide : MonoBehaviour {
                 // The velocity is set so the gap closes in 0.3 s. Going from 50 to 200 moves at
                 // 500 per second.
                 mSpeed += animVelocity * Time.deltaTime;
+                // A long frame that steps past the target stops on it.
+                if ((targetSpeed - mSpeed) * animVelocity < 0)
+                {
+                    mSpeed = targetSpeed;
+                }
                 // The slow alert plays only while falling below 30, and the fast alert only while
                 // rising above 170. delayedTime allows at most one alert per alertDelayTime.
                 if ((animVelocity < 0) && (mSpeed < 30))
@@ -71,8 +76,8 @@ public class BrushingSpeedSlide : MonoBehaviour {
     void show()
     {
         Vector2 pointerPosVec = pointerPos.anchoredPosition;
-        // Both fields are ints, so this is integer division. With 385 / 200 the factor is 1.
-        pointerPosVec.x = mSpeed * (MAX_WIDTH / MAX_SPEED);
+        // Both fields are ints, so the width is taken as a float: 385 / 200 gives 1.925.
+        pointerPosVec.x = mSpeed * ((float)MAX_WIDTH / MAX_SPEED);
         pointerPos.anchoredPosition = pointerPosVec;
     }
 

@@ -447,8 +447,8 @@ public class GameManager : MonoBehaviour
         // shows the change-position panel for them.
         if (posNum == 4 || posNum == 10 || posNum == 18 || posNum == 24 || posNum == 30)
         {
-            // This blocks the main thread for 800 ms and freezes the whole frame.
-            StartChangeRotTime(800);
+            // The panel stays up for the first 800 ms of the stage.
+            StartCoroutine(StartChangeRotTime(800));
         }
         
         AudioManager.instance.PlayEffectAudio(dengdengdeng);//开始之前发出等等等
@@ -492,9 +492,9 @@ public class GameManager : MonoBehaviour
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
-	public void StartChangeRotTime(int addtime)
+	public IEnumerator StartChangeRotTime(int addtime)
 	{
-		System.Threading.Thread.Sleep(addtime);
+		yield return new WaitForSeconds(addtime / 1000f);
         changtexts.SetActive(false);
         InteractiveManager.instance.UToAResume();
     }

@@ -41,8 +41,8 @@ public class LevelProgressBar : MonoBehaviour {
             {
                 if (mPercent < 1)
                 {
-                    // Level-up pass: fill to 1, wrap to 0 and add a level. The else branch then
-                    // fills up to the target percent.
+                    // Level-up pass: fill to 1, wrap to 0 and add a level, until the target level.
+                    // The else branch then fills up to the target percent.
                     mPercent += Time.deltaTime * animVelocity;
                     showlevel(mLevel, mPercent);
                 }
@@ -50,7 +50,7 @@ public class LevelProgressBar : MonoBehaviour {
                 {
                     mPercent = 0;
                     mLevel++;
-                    upLevel = true;
+                    upLevel = mLevel >= targetLevel;
                 }
             }
             else
@@ -127,8 +127,8 @@ public class LevelProgressBar : MonoBehaviour {
             targetPercent = 0.999f;
         }
 
-        // isLevelUp is set only when the target is exactly one level above the current one.
-        if (targetLevel == mLevel+1)
+        // isLevelUp is set when the target is one or more levels above the current one.
+        if (targetLevel > mLevel)
         {
             isLevelUp = true;
             upLevel = false;

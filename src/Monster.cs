@@ -78,7 +78,7 @@ public class Monster : MonoBehaviour
         other.gameObject.GetComponent<LaserBullet>().OnHitting();
     }
 
-    private void OnTriggerEnd2D(Collider2D other)
+    private void OnTriggerExit2D(Collider2D other)
     {
         if (state != STATE_DEAD)
         {

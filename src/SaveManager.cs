@@ -17,8 +17,10 @@ public static class SaveManager
 	internal const string TEASUREBOXHELP_KEY = "teasurebochelp";
 
 	public static void SaveUsers(){
-		// A new empty User is appended on every save, so the saved list grows by one each time.
-		Users.Add(new User());
+		// The current user joins the list the first time it is saved.
+		if(!Users.Contains(user)){
+			Users.Add(user);
+		}
 		XmlSerializer serializer = new XmlSerializer(typeof(List<User>));
 		FileStream file = File.Create(SavePath);
 		serializer.Serialize(file, Users);
@@ -33,6 +35,7 @@ public static class SaveManager
 			// DTDs and external resolution are switched off while the save file is parsed.
 			settings.DtdProcessing = DtdProcessing.Prohibit;
 			settings.XmlResolver = null;
+			settings.CloseInput = true;
 			using (XmlReader reader = XmlReader.Create(file, settings))
 			{
 				Users = (List<User>)serializer.Deserialize(reader);

@@ -57,10 +57,15 @@ public class GameJobTests : GameTest
         Until(() => gm.currentStage == 2 && GameState.State == GameState.GAME_PLAY);
         Assert.DoesNotContain("anim: Monster2 death", Output);
         Assert.Equal(15, gm.monsters[1].transform.localPosition.x);
+        Until(() => gm.posNum == 5);
+        Assert.True(Active("changtexts"));
+        Run("wait 0.85");
+        Assert.False(Active("changtexts"));
 
         Until(() => gm.Wnd_Result.activeSelf);
         Assert.All(Enumerable.Range(1, 32), p => Assert.Contains(Pos(p), Output));
         Assert.All(new[] { 4, 10, 18, 24, 30 }, p => Assert.Contains("app: UnToAnPaush()", Between(Pos(p), Pos(p + 1))));
+        Assert.All(new[] { 4, 10, 18, 24, 30 }, p => Assert.Contains("app: UnToAnResume()", Between(Pos(p + 1), Pos(p + 2))));
         Assert.DoesNotContain("UnToAnPaush", Between(Pos(5), Pos(6)));
         Assert.Contains("anim: AlertEffect alert", Between(Pos(14), Pos(15)));
     }
@@ -131,7 +136,7 @@ public class GameJobTests : GameTest
         Assert.InRange(slide.mSpeed, 1, 199);
         Run("wait 0.3");
         Assert.Equal(200, slide.mSpeed);
-        Assert.Equal(200, Find("pointer").GetComponent<RectTransform>().anchoredPosition.x);
+        Assert.Equal(385, Find("pointer").GetComponent<RectTransform>().anchoredPosition.x);
         Assert.DoesNotContain("Alert", Output);
         // The alert waits for a second of easing: the 4th and 8th moves fall under 30, the 12th rises over 170.
         foreach (int speed in new[] { -50, 250, -50, 250, -50, 250, -50, 250, -50, 100, 250 })
@@ -140,6 +145,10 @@ public class GameJobTests : GameTest
             Assert.Equal(Math.Clamp(speed, 0, 200), slide.mSpeed);
         }
         Assert.Equal(new[] { 1, 2 }, new[] { Count("PlayOneShot fastAlert"), Count("PlayOneShot slowAlert") });
+        // At 5 frames a second the second step passes the target.
+        Host.FrameTime = 0.2f;
+        Run("GameManager OnUpdateBrushingSpeed 0", "wait 1");
+        Assert.Equal(0, slide.mSpeed);
     }
 
     [Fact]
@@ -202,13 +211,15 @@ public class GameJobTests : GameTest
     public void TreasureBoxOfAWellBrushedGameOpensCountsItsBeansAndCloses()
     {
         GameManager gm = StartGame();
-        for (int i = 0; !gm.Wnd_Result.activeSelf; i++)
+        for (int i = 0; gm.currentStage < 31; i++)
         {
             Run("drag " + (i % 2 == 0 ? -200 : 200) + " 0", "wait 0.2");
         }
+        Until(() => gm.Wnd_Result.activeSelf);
         Assert.Equal(1, SaveManager.loadTeasureBoxHelp());
         Assert.Equal("芽芽豆 * 0", Text("resultText"));
-        Run("wait 0.1", "TreasureBoxManager OnOpen", "wait 0.1");
+        // Opened on the frame the box appears, before the beans have started.
+        Run("TreasureBoxManager OnOpen", "wait 0.1");
         Assert.Contains("anim: TreasureBoxManager open", Output);
         Assert.Equal(30, Host.Objects.Count(o => o.name == "Bean(Clone)" && o.activeInHierarchy));
         Run("wait 1.5");

@@ -24,6 +24,7 @@ public abstract class GameTest
         Host.Release();
         Host.AppAnswers.Clear();
         Time.timeScale = 1;
+        Host.FrameTime = 1f / 60f;
         GameState.MUSIC = GameState.EFFECT = true;
         Global.isThreeMin = Global.DeviceConnected = false;
         Scenes.Register();

@@ -103,6 +103,10 @@ public class RuleTests : GameTest
         Run("wait 5");
         Assert.Equal("4级", Text("txtLevel"));
         Assert.Equal(0.4f * 385, level.levelProgress.sizeDelta.x, 2);
+        level.UpdateLevel(5200);
+        Run("wait 7");
+        Assert.Equal("6级", Text("txtLevel"));
+        Assert.Equal(0.2f * 385, level.levelProgress.sizeDelta.x, 2);
         level.SetExp(120000);
         Assert.Equal(new[] { "99级", string.Empty }, new[] { Text("txtLevel"), Text("txtNextLevel") });
         Assert.Equal(0.999f * 385, level.levelProgress.sizeDelta.x, 2);

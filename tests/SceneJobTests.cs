@@ -167,6 +167,9 @@ public class SceneJobTests : GameTest
         SaveManager.Users.Clear();
         SaveManager.LoadUsers();
         Assert.Single(SaveManager.Users);
+        SaveManager.SaveUsers();
+        SaveManager.LoadUsers();
+        Assert.Equal("Test User", Assert.Single(SaveManager.Users).user_name);
 
         Open(3);
         Run("wait 0.05");
