@@ -40,7 +40,7 @@ public class CoinManager : MonoBehaviour {
 		createdCount = 0;
 		// One coin for every 5 points, rounded up, so 12 points gives 3 coins. A score of zero
 		// still creates one coin, because the first coin is made before the count is checked.
-		targetCount = Mathf.CeilToInt(((float)score) / (float)CoinValue);
+		targetCount = Mathf.CeilToInt(score / CoinValue);
 		StartCoroutine(createCoin());
 	}
 }

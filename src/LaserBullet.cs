@@ -31,7 +31,7 @@ public class LaserBullet : Bullet
     private void Start()
     {
         reset();
-        boom = Instantiate(BoomPref) as GameObject;
+        boom = Instantiate(BoomPref);
         boom.transform.position = gameObject.transform.position + boomDeltaPos;
         boom.transform.rotation = gameObject.transform.rotation;
         boom.SetActive(false);

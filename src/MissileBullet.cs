@@ -30,7 +30,7 @@ public class MissileBullet : Bullet
                 DestroyWithBoom();
             }
 
-            Vector2 force = (Vector2)(target - transform.position).normalized;
+            Vector2 force = (target - transform.position).normalized;
             Vector3 pos = transform.localPosition;
             pos.x += force.x * velocity * Time.deltaTime;
             pos.y += force.y * velocity * Time.deltaTime;
@@ -51,7 +51,7 @@ public class MissileBullet : Bullet
 
     public override void DestroyWithBoom()
     {
-        GameObject go = Instantiate(BoomPref) as GameObject;
+        GameObject go = Instantiate(BoomPref);
         Vector3 pos = gameObject.transform.position;
         pos.z -= 1;
         go.transform.position = pos;

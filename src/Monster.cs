@@ -123,7 +123,7 @@ public class Monster : MonoBehaviour
 
     private GameObject Shoot(Transform at)
     {
-        GameObject bullet = (GameObject)Instantiate(curBulletPref);
+        GameObject bullet = Instantiate(curBulletPref);
         bullet.transform.position = at.position;
         bullet.transform.rotation = at.rotation;
         PlayAudioOnce(Attack);

@@ -26,7 +26,7 @@ public class NormalBullet : Bullet
 
     public override void DestroyWithBoom()
     {
-        GameObject go = (GameObject)Instantiate(BoomPref);
+        GameObject go = Instantiate(BoomPref);
         go.transform.position = gameObject.transform.position;
         go.transform.rotation = gameObject.transform.rotation;
         Destroy(gameObject);

@@ -74,7 +74,7 @@ public class Player : MonoBehaviour
         if (playerBulletData.type == BulletType.NormalA)
         {
             PlayAudioOnce(AttackNormal);
-            bullet = (GameObject)Instantiate(curBulletPref);
+            bullet = Instantiate(curBulletPref);
             bullet.transform.position = at.position;
             bullet.transform.rotation = at.rotation;
         }
@@ -83,7 +83,7 @@ public class Player : MonoBehaviour
             PlayAudioOnce(AttackShotGun);
             for (int i = 0; i < 4; i++)
             {
-                bullet = (GameObject)Instantiate(curBulletPref);
+                bullet = Instantiate(curBulletPref);
                 bullet.transform.position = at.position;
                 bullet.transform.rotation = at.rotation * Quaternion.Euler(0, 0, ((i - 1) * 2 - 1) * 5);
             }
@@ -91,7 +91,7 @@ public class Player : MonoBehaviour
         else//laser
         {
             PlayAudioLoop(AttackLaser);
-            bullet = (GameObject)Instantiate(curBulletPref);
+            bullet = Instantiate(curBulletPref);
             bullet.transform.position = at.position;
             bullet.transform.rotation = at.rotation;
         }
@@ -162,7 +162,7 @@ public class Player : MonoBehaviour
         for (int i = 0; i < missiles.Length; i++)
         {
             PlayAudioOnce(AttackMissile);
-            GameObject bullet = (GameObject)Instantiate(curBulletPref);
+            GameObject bullet = Instantiate(curBulletPref);
             bullet.transform.position = missiles[i].transform.position;
             bullet.transform.rotation = missiles[i].transform.rotation;
             bullet.transform.localScale = missiles[i].transform.lossyScale;

@@ -60,7 +60,7 @@ public class TreasureBoxManager : MonoBehaviour
     //添加豆子
     private void AddBean()
     {
-        GameObject newBean = Instantiate(BeanPref) as GameObject;
+        GameObject newBean = Instantiate(BeanPref);
         RectTransform rect = newBean.GetComponent<RectTransform>();
         rect.SetParent(GetComponent<RectTransform>());
         rect.anchoredPosition = beanStartPos;
