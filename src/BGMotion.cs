@@ -50,19 +50,19 @@ public class BGMotion : MonoBehaviour {
 
 	void changImage(){
 		Sprite BGCloud = Resources.Load<Sprite> ("Image/BG/NewBG/BG_Cloud");
-		Sprite Flyjie1 = Resources.Load<Sprite> ("Image/BG/NewBG/flyji");
-		Sprite BGAwayy = Resources.Load<Sprite> ("Image/BG/NewBG/BG_Away");
+		Sprite FlyjiSprite = Resources.Load<Sprite> ("Image/BG/NewBG/flyji");
+		Sprite BGAwaySprite = Resources.Load<Sprite> ("Image/BG/NewBG/BG_Away");
 		Sprite BGNear = Resources.Load<Sprite> ("Image/BG/NewBG/BG_Middle");
 		Sprite BGRoad = Resources.Load<Sprite> ("Image/BG/NewBG/BG_Road");
 
-		Flyji.GetComponent<SpriteRenderer>().sprite = Flyjie1;
+		Flyji.GetComponent<SpriteRenderer>().sprite = FlyjiSprite;
 		Cloud1.GetComponent<SpriteRenderer>().sprite = BGCloud;
 		Cloud2.GetComponent<SpriteRenderer>().sprite = BGCloud;
 		Road1.GetComponent<SpriteRenderer>().sprite = BGRoad;
 		Road2.GetComponent<SpriteRenderer>().sprite = BGRoad;
 		Near1.GetComponent<SpriteRenderer>().sprite = BGNear;
 		Near2.GetComponent<SpriteRenderer>().sprite = BGNear;
-		BGAway.GetComponent<SpriteRenderer> ().sprite = BGAwayy;
+		BGAway.GetComponent<SpriteRenderer> ().sprite = BGAwaySprite;
 	}
 	
 	/// <summary>

@@ -28,9 +28,9 @@ public class ChoseType : MonoBehaviour {
     {
         // int.Parse throws on text that is not a whole number, so sceneNum must be a build index
         // written as digits.
-        int choseStr = int.Parse(sceneNum);
-        Debug.Log("场景"+choseStr);
-        SceneManager.LoadScene(choseStr);
+        int sceneIndex = int.Parse(sceneNum);
+        Debug.Log("场景"+sceneIndex);
+        SceneManager.LoadScene(sceneIndex);
         
     }
 
@@ -39,9 +39,9 @@ public class ChoseType : MonoBehaviour {
 
         // The returned value is loaded directly as a build index, so it must exist in the build
         // settings.
-        int choseStr = InteractiveManager.instance.CloseWaitView();
-        Debug.Log("场景" + choseStr);
-        SceneManager.LoadScene(choseStr);
+        int sceneIndex = InteractiveManager.instance.CloseWaitView();
+        Debug.Log("场景" + sceneIndex);
+        SceneManager.LoadScene(sceneIndex);
 
     }
 }

@@ -42,7 +42,7 @@ public class DeviceInterface
     public static float TimePerSubtract = 10f;
 
     public static float StageScoreUnit = 10f;
-    public static float PassSocre = 4f;
+    public static float PassScore = 4f;
     public static float STAGE_MAX_SCORE = 30f;
 
     void init()
@@ -160,7 +160,7 @@ public class DeviceInterface
             StageScores[i] = 0;
         }
     }
-    void ClaculateMinData()
+    void CalculateMeanData()
     {
         float sum_brushingSpeed = 0;
         float sum_brushingWide = 0;
@@ -207,7 +207,7 @@ public class DeviceInterface
     {
         if (Global.DeviceConnected)
         {
-            ClaculateMinData();
+            CalculateMeanData();
         }
         else
         {
@@ -301,19 +301,19 @@ public class DeviceInterface
         // Each of the three sub-scores lies in [0.1, 1], so a stage scores from floor(10 * 0.3) =
         // 3 to floor(10 * 3) = 30, matching STAGE_MAX_SCORE. Example: speed 150, wide 70, time 30
         // give 0.6, 0.8 and 0.4, so floor(10 * 1.8) = 18.
-        int mstage = Mathf.FloorToInt(StageScoreUnit * (mBrushingSpeedScore+mBrushingWideScore+ mBrushingTimeScore));
+        int stageScore = Mathf.FloorToInt(StageScoreUnit * (mBrushingSpeedScore+mBrushingWideScore+ mBrushingTimeScore));
 
         // This overwrites any earlier score for the same stage.
-        StageScores[stage] = mstage;
-        return mstage;
+        StageScores[stage] = stageScore;
+        return stageScore;
 
     }
 
     public bool isPassed(float score)
     {
 
-        // A stage passes only when its score is strictly greater than PassSocre.
-        return score > PassSocre;
+        // A stage passes only when its score is strictly greater than PassScore.
+        return score > PassScore;
     }
 
 

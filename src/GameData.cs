@@ -21,18 +21,18 @@ public class GameData{
 	public bool isRightHanded = true;
 
     /// <summary>
-    /// Global.isThreeMin is read only here, through SetDefaltData. Changing the mode later leaves
-    /// the old stage table in place until SetDefaltData is called again.
+    /// Global.isThreeMin is read only here, through SetDefaultData. Changing the mode later leaves
+    /// the old stage table in place until SetDefaultData is called again.
     /// </summary>
     public GameData()
     {
-        SetDefaltData();
+        SetDefaultData();
     }
 
     /// <summary>
     /// 设置游戏默认数据
     /// </summary>
-    public void SetDefaltData()
+    public void SetDefaultData()
     {
         // The branch only chooses which stage table to build. Both modes get the same seven bullet
         // entries.
@@ -41,22 +41,22 @@ public class GameData{
             // Bullet data must be built before the stage table, because every stage copies entries
             // out of BulletDataSet by index. Reversing the two calls throws a
             // NullReferenceException, since BulletDataSet would still be null.
-            SetDefaltBulletData();
-            SetDefaltStageDataThree();
+            SetDefaultBulletData();
+            SetDefaultStageDataThree();
         }
         else
         {
             // This has the same ordering rule as the three-minute branch: bullets first, then
             // stages.
-            SetDefaltBulletData();
-            SetDefaltStageData();
+            SetDefaultBulletData();
+            SetDefaultStageData();
         }
     }
 
     /// <summary>
     /// 设置子弹数据
     /// </summary>
-    private void SetDefaltBulletData()
+    private void SetDefaultBulletData()
     {
         // There are exactly seven slots, and each id is its index plus one (id 1 is at [0], id 7
         // at [6]). The stage tables below read indices 0 to 3, so shrinking this array or
@@ -139,7 +139,7 @@ public class GameData{
     /// <summary>
     /// 设置关卡数据0-代表第一关
     /// </summary>
-    private void SetDefaltStageData()
+    private void SetDefaultStageData()
     {
         // The array is sized from Global.StageCount, but exactly 32 entries are written, at
         // indices 0 to 31. A StageCount below 32 throws IndexOutOfRangeException here. A larger
@@ -159,7 +159,7 @@ public class GameData{
         mStageData.stageTime = 4.0f;
         mStageData.monsterType = CharacType.MONSTER1;
         mStageData.sceneType = SceneType.DAY;
-        // Bullet entries are taken from BulletDataSet, so SetDefaltBulletData must have run first.
+        // Bullet entries are taken from BulletDataSet, so SetDefaultBulletData must have run first.
         mStageData.playerBullet = BulletDataSet[0];
         mStageData.enemyBullet = BulletDataSet[1];
         StageDataSet[0] = mStageData;
@@ -518,7 +518,7 @@ public class GameData{
     /// <summary>
     /// 设置3分钟关卡数据0-代表第一关
     /// </summary>
-    private void SetDefaltStageDataThree()
+    private void SetDefaultStageDataThree()
     {
         // The same rule as the normal table applies: all 32 indices from 0 to 31 are written, so
         // Global.StageCount must be at least 32.

@@ -531,9 +531,9 @@ public class GameManager : MonoBehaviour
 		}
 	}
 
-    public void OnBrushingStateChange(bool falg)
+    public void OnBrushingStateChange(bool flag)
     {
-        MonsterHealth.SetBrushingSate(falg);//刷牙状态，判断是否增加血量
+        MonsterHealth.SetBrushingState(flag);//刷牙状态，判断是否增加血量
     }
 	public void OnScoreChanged(int increase)
 	{
@@ -553,9 +553,9 @@ public class GameManager : MonoBehaviour
         {
             
             currentnextStage++;
-            StageData nextsData = gameData.StageDataSet[currentnextStage];
-            moveMonster = monsters[(int)nextsData.monsterType - 1];
-            moveMonster.setBulletData(nextsData.enemyBullet);
+            StageData nextStageData = gameData.StageDataSet[currentnextStage];
+            moveMonster = monsters[(int)nextStageData.monsterType - 1];
+            moveMonster.setBulletData(nextStageData.enemyBullet);
             isSecondStageReady = true;
 
         }

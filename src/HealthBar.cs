@@ -73,7 +73,7 @@ public class HealthBar : MonoBehaviour {
     /// Draws the given percent without changing curHealth, so the next draining frame overwrites
     /// it.
     /// </summary>
-    public void heva(float percent) {
+    public void ShowPercent(float percent) {
         showProgress(percent);
     }
     public void SetValue(float health)
@@ -87,7 +87,7 @@ public class HealthBar : MonoBehaviour {
         showProgress(mPercent);
     }
 
-    public void SetBrushingSate(bool flag)
+    public void SetBrushingState(bool flag)
     {
         isBrushing = flag;
     }

@@ -13,93 +13,93 @@ public class InteractiveManager : MonoBehaviour
     /// </summary>
     private InteractiveManager() 
     {
-         asd = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-         asde = asd.GetStatic<AndroidJavaObject>("currentActivity");
+         unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+         currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
         
     }
     public static readonly InteractiveManager instance = new InteractiveManager();
 
-    private AndroidJavaClass asd;
+    private AndroidJavaClass unityPlayer;
 
-    private AndroidJavaObject asde;
+    private AndroidJavaObject currentActivity;
     public int CloseWaitView() {
          Debug.Log("交互进来了");
-        if (asde != null)
+        if (currentActivity != null)
         {
             
 
-            return  asde.Call<Int32>("closeWaitView");
+            return  currentActivity.Call<Int32>("closeWaitView");
         }
         return 0;
         
     }
     public void OnQuitGame(int endtype)
     {
-        if (asd != null)
+        if (unityPlayer != null)
         {
          
-            asde.Call("onQuitGame", "end",endtype);
+            currentActivity.Call("onQuitGame", "end",endtype);
             Debug.Log("onQuitGame onQuitGame  onQuitGame");
         }
     }
     public void GameStart(string  TimeType)
     {
-        if (asd != null)
+        if (unityPlayer != null)
         {
             
-            asde.Call("start", TimeType);
+            currentActivity.Call("start", TimeType);
             Debug.Log("start1 start1 start1");
         }
     }
     public void  teachS()
     {
-        if(asd != null)
+        if(unityPlayer != null)
         {
-            asde.Call("startTeachBrush");
+            currentActivity.Call("startTeachBrush");
             Debug.Log("startTeachBrush  startTeachBrush ++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++");
         }
     }
     public string endTeachBrush()
     {
-        if (asd != null)
+        if (unityPlayer != null)
         {
-         return asde.Call<String>("endTeachBrush");
+         return currentActivity.Call<String>("endTeachBrush");
         }
         // This fallback message is returned when no Android class was obtained.
         return "连接失败！请重试";
     }
     public void tellAnStart()
     {
-        if (asd != null)
+        if (unityPlayer != null)
         {
 
-            asde.Call("startScore");
+            currentActivity.Call("startScore");
             Debug.Log("startScore startScore startScore");
         }
     }
     public void StartPos(int thisPos)
     {
-        if (asd != null)
+        if (unityPlayer != null)
         {
             
-            asde.Call("StartPos","start",thisPos);
+            currentActivity.Call("StartPos","start",thisPos);
             Debug.Log("StartPos  StartPos  StartPos");
         }
     }
     public void UToAPaush() {
-        if (asd != null)
+        if (unityPlayer != null)
         {
 
-            asde.Call("UnToAnPaush");
+            currentActivity.Call("UnToAnPaush");
             Debug.Log("UnToAnPaushUnToAnPaushUnToAnPaushUnToAnPaushUnToAnPaush");
         }
     }
     public void UToAResume()
     {
-        if (asd != null)
+        if (unityPlayer != null)
         {
 
-            asde.Call("UnToAnResume");
+            currentActivity.Call("UnToAnResume");
             Debug.Log("UnToAnResumeUnToAnResumeUnToAnResumeUnToAnResumeUnToAnResume");
         }
     }
@@ -108,26 +108,26 @@ public class InteractiveManager : MonoBehaviour
    /// </summary>
    public int getAppTotalScore()
     {
-        if(asde != null)
+        if(currentActivity != null)
         {
-          return  asde.Call<Int32>("scoreUp");
+          return  currentActivity.Call<Int32>("scoreUp");
            
         }
         return 0;
     }
     public string getTips()
     {
-        if(asd != null)
+        if(unityPlayer != null)
         {
-            return asde.Call<String>("getTips");
+            return currentActivity.Call<String>("getTips");
         }
         return null;
     }
     public int Endscore()
     {
-        if (asd != null)
+        if (unityPlayer != null)
         {
-            return asde.Call<Int32>("endscore");
+            return currentActivity.Call<Int32>("endscore");
         }
         return 0;
     }

@@ -63,7 +63,7 @@ public class Monster : MonoBehaviour
         if (state != STATE_DEAD)
         {
             anim.Play(hitAnimName);
-            GameManager.instance.MonsterHealth.heva(GameManager.instance.currentHPPercent);
+            GameManager.instance.MonsterHealth.ShowPercent(GameManager.instance.currentHPPercent);
         }
         other.gameObject.GetComponent<LaserBullet>().OnHitStart();
     }
@@ -73,7 +73,7 @@ public class Monster : MonoBehaviour
         if (state != STATE_DEAD)
         {
             anim.Play(hitAnimName);
-            GameManager.instance.MonsterHealth.heva(GameManager.instance.currentHPPercent);
+            GameManager.instance.MonsterHealth.ShowPercent(GameManager.instance.currentHPPercent);
         }
         other.gameObject.GetComponent<LaserBullet>().OnHitting();
     }
@@ -83,7 +83,7 @@ public class Monster : MonoBehaviour
         if (state != STATE_DEAD)
         {
             anim.Play(hitAnimName);
-            GameManager.instance.MonsterHealth.heva(GameManager.instance.currentHPPercent);
+            GameManager.instance.MonsterHealth.ShowPercent(GameManager.instance.currentHPPercent);
         }
         other.gameObject.GetComponent<LaserBullet>().OnHitEnd();
     }
@@ -93,7 +93,7 @@ public class Monster : MonoBehaviour
         if (state != STATE_DEAD)
         {
             anim.Play(hitAnimName);
-            GameManager.instance.MonsterHealth.heva(GameManager.instance.currentHPPercent);
+            GameManager.instance.MonsterHealth.ShowPercent(GameManager.instance.currentHPPercent);
         }
         collision.gameObject.GetComponent<Bullet>().DestroyWithBoom();
     }

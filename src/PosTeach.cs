@@ -41,7 +41,7 @@ public class PosTeach : MonoBehaviour
 
     private bool isjump = false;
     public GameObject JumpButton;
-    private float timSM = 0;
+    private float secondTimer = 0;
 
     void Start()
     {
@@ -53,7 +53,7 @@ public class PosTeach : MonoBehaviour
         Screen.sleepTimeout = SleepTimeout.NeverSleep;//屏幕常亮
         // The lists must be filled before index 0 is used; calling this again appends duplicate
         // entries.
-        addPoistione();
+        addPositions();
         //设置牙齿启动位置  
         tools.transform.localPosition = points[0];
       
@@ -133,7 +133,7 @@ public class PosTeach : MonoBehaviour
             tools.transform.localRotation = roats[pos];
        
     }
-    public void addPoistione()
+    public void addPositions()
     {
         //添加坐标
         points.Add(new Vector3(-0.118f, -0.002f, 0.087f));

@@ -28,7 +28,7 @@ public class ResultManager : MonoBehaviour
     internal String resultText = string.Empty;
     internal bool won;
 
-    int assssco;
+    int resultScore;
 
     private int endtype = 1;
     /// <summary>
@@ -84,7 +84,7 @@ public class ResultManager : MonoBehaviour
        
         List<int> failedStages = GameManager.instance.failedStages;
         failedStages.Clear();
-        assssco = currentScore;
+        resultScore = currentScore;
         try
         {
             int score = InteractiveManager.instance.Endscore();
@@ -98,21 +98,21 @@ public class ResultManager : MonoBehaviour
             {
                 btn_replay.SetActive(true);
             }
-            assssco = score;
+            resultScore = score;
             ScoreMana.setScore(score, true);
 
-            pg_level.txtExp.text = assssco + " / " + 1000;
+            pg_level.txtExp.text = resultScore + " / " + 1000;
         }
         catch
         {
             Debug.Log("获取分数失败");
         }
-        txt_result.text = string.Format(resultTextFormat, assssco);
+        txt_result.text = string.Format(resultTextFormat, resultScore);
 
 
-        pg_level.txtExp.text = assssco + " / " + 1000;
+        pg_level.txtExp.text = resultScore + " / " + 1000;
 
-        percentageInTotal = assssco * 100 / (Global.StageCount * DeviceInterface.STAGE_MAX_SCORE);
+        percentageInTotal = resultScore * 100 / (Global.StageCount * DeviceInterface.STAGE_MAX_SCORE);
         if (percentageInTotal > Global.Best_Limit)
         {
             txt_headline.text = Global.LABEL_BEST_HEADLINE;

@@ -33,7 +33,7 @@ public class TeachGameManager : MonoBehaviour {
     public List<Quaternion> roats = new List<Quaternion>();
     public List<Vector3> points = new List<Vector3>();
     private Quaternion toolsNewRotation = Quaternion.Euler(0, 0, 0);
-    private float timSM = 0;
+    private float secondTimer = 0;
     private bool once = false;
     public static TeachGameManager instance = null;
     // Use this for initialization
@@ -49,7 +49,7 @@ public class TeachGameManager : MonoBehaviour {
         Screen.sleepTimeout = -1;
         // This must run before indexing points[0], or the list is empty and indexing throws.
         // Entries are appended, so any set in the Inspector come first and take index 0.
-        addPoistione();
+        addPositions();
         tools.transform.localPosition = points[0];
         tools.transform.localRotation = roats[0];
         startthis();
@@ -87,15 +87,15 @@ public class TeachGameManager : MonoBehaviour {
         if (isbegin)
         {
             endtimes.text = endtime.ToString() + "s";
-            timSM += Time.deltaTime;
+            secondTimer += Time.deltaTime;
             movetomove.fillAmount -= 0.002f;
             // The threshold sits just under 1 so float rounding cannot add an extra step to a
             // second.
-            if (timSM >= 0.982f)
+            if (secondTimer >= 0.982f)
             {
                 endtimes.text = endtime.ToString() + "s";
                 endtime--;
-                timSM = 0;
+                secondTimer = 0;
             }
            
             // The counter and fill are reset here so the next turn starts from 10 and full.
@@ -206,7 +206,7 @@ public class TeachGameManager : MonoBehaviour {
             toolsMoPo.PAPstop();
         }
     }
-    public void addPoistione() {
+    public void addPositions() {
         // Positions and rotations pair by index. Only entry 0 is used here.
         points.Add(new Vector3(-0.123f, 0.011f, 0.096f));
         roats.Add(Quaternion.Euler(38.65736f, 182.2964f, 89.59511f));
