@@ -83,24 +83,24 @@ public class BrushingSimulator : MonoBehaviour, IBeginDragHandler, IDragHandler,
     Vector2 getDraggedPosition(PointerEventData data)
     {
         Vector2 vector;
-        // Clamped to ±230 by ±130, the same values as LimitX and LimitY.
+        // Clamped to ±LimitX by ±LimitY.
         if (RectTransformUtility.ScreenPointToLocalPointInRectangle(GetComponent<RectTransform>(), data.position, data.pressEventCamera, out vector))
         {
-            if (vector.x > 230)
+            if (vector.x > LimitX)
             {
-                vector.x = 230;
+                vector.x = LimitX;
             }
-            else if (vector.x < -230)
+            else if (vector.x < -LimitX)
             {
-                vector.x = -230;
+                vector.x = -LimitX;
             }
-            if (vector.y > 130)
+            if (vector.y > LimitY)
             {
-                vector.y = 130;
+                vector.y = LimitY;
             }
-            else if (vector.y < -130)
+            else if (vector.y < -LimitY)
             {
-                vector.y = -130;
+                vector.y = -LimitY;
             }
             return vector;
         }

@@ -70,11 +70,7 @@ public enum ToothFaceType
     TM_DR_Occlusion,
 
     TM_UL_Occlusion,
-    TM_UR_Occlusion,
-
-    // The first group of faces that TeethModel frames: Front to LeftBackMiddle - 7, the outer faces.
-    Front = TM_UL_Molar_Out,
-    LeftBackMiddle = TM_UR_Molar_In
+    TM_UR_Occlusion
 }
 
 /// <summary>

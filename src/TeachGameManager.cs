@@ -44,9 +44,8 @@ public class TeachGameManager : MonoBehaviour {
         {
             instance = this;
         }
-        // A value of -1 is Unity's NeverSleep, so the screen stays on during the demo and the
-        // turn.
-        Screen.sleepTimeout = -1;
+        // The screen stays on during the demo and the turn.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         // This must run before indexing points[0], or the list is empty and indexing throws.
         // Entries are appended, so any set in the Inspector come first and take index 0.
         addPositions();

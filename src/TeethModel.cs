@@ -32,7 +32,7 @@ public class TeethModel : MonoBehaviour
         curGroupId = groupId;
         meshTitle.text = title;
 
-        if(curGroupId >= ToothFaceType.Front && curGroupId <= ToothFaceType.LeftBackMiddle-7){
+        if(curGroupId >= ToothFaceType.TM_UL_Molar_Out && curGroupId <= ToothFaceType.TM_DR_Molar_Out){
            TeethFrame.SetActive(true);
         }else{
            TeethFrame.SetActive(false);
