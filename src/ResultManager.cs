@@ -128,7 +128,6 @@ public class ResultManager : MonoBehaviour
 
       pg_level.UpdateLevel(currentScore);
 
-      endTips = null;
       endTips = InteractiveManager.instance.getTips();//获得的Tips
 
        if(endTips != null){
@@ -136,18 +135,16 @@ public class ResultManager : MonoBehaviour
          if(endTips.Contains("!!!")){
          string[] endTip = endTips.Split(new string[]{"!!!"},StringSplitOptions.RemoveEmptyEntries);//获取易错牙
 
-         string bb = endTip[0].ToString();
-         string[] ah = bb.Split(',');
-         for (int i = 0; i < ah.Length; i++)
+         string[] toothIds = endTip[0].Split(',');
+         for (int i = 0; i < toothIds.Length; i++)
           {
-            teeth_masks[(int.Parse(ah[i]))-1].SetActive(true);
+            teeth_masks[int.Parse(toothIds[i])-1].SetActive(true);
           }
 
-         string str = endTip[1].ToString();
-          txt_description.text = str.ToString();
+          txt_description.text = endTip[1];
 
          }else{
-         txt_description.text = endTips.ToString();
+         txt_description.text = endTips;
          }
 
        }else{

@@ -63,8 +63,7 @@ public class TeachGameManager : MonoBehaviour {
         endShow = string.Empty;
         tishi.SetActive(false);
         ExitGameView.SetActive(false);
-        bool showJump = false;
-        JumpButton.SetActive(showJump);
+        JumpButton.SetActive(false);
         // Clearing once and isjump lets the timeline and DisplayGameStartCountDown run again on replay.
         once = false;
         isjump = false;
@@ -167,16 +166,14 @@ public class TeachGameManager : MonoBehaviour {
         // Skipping goes straight to the countdown. The once flag stops the timeline from starting
         // it a second time.
         StartCoroutine(DisplayGameStartCountDown());
-        bool most = false;
-        JumpButton.SetActive(most);
+        JumpButton.SetActive(false);
     }
     IEnumerator DisplayGameStartCountDown()
     {
         if (!once)
         {
             once = true;
-            bool most = false;
-            JumpButton.SetActive(most);
+            JumpButton.SetActive(false);
             _BoolIsDisplayGo = true;
             AudioController.Instance.SoundPlay("readyGo", 1f);
             _StringDisplayNumber = "go";
