@@ -350,10 +350,10 @@ public class GameManager : MonoBehaviour
                 {
                     treasureManager.SetBeans(beanCount);
 
-                    int helpShown = SaveManager.loadTeasureBoxHelp();
+                    int helpShown = SaveManager.loadTreasureBoxHelp();
                     if (helpShown == 0)
                     {
-                        SaveManager.saveTeasureBoxHelp(++helpShown);
+                        SaveManager.saveTreasureBoxHelp(++helpShown);
                     }
                 }
                 player.hideLaser();

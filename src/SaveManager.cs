@@ -14,7 +14,7 @@ public static class SaveManager
 	public static List<User> Users = new List<User>();
 
 	internal const string GAMEPLAYCOUNT_KEY = "playcount";
-	internal const string TEASUREBOXHELP_KEY = "teasurebochelp";
+	internal const string TREASUREBOXHELP_KEY = "teasurebochelp";
 
 	public static void SaveUsers(){
 		// The current user joins the list the first time it is saved.
@@ -61,14 +61,14 @@ public static class SaveManager
 		PlayerPrefs.Save();
 	}
 
-	public static int loadTeasureBoxHelp()
+	public static int loadTreasureBoxHelp()
 	{
-		return PlayerPrefs.GetInt(TEASUREBOXHELP_KEY, 0);
+		return PlayerPrefs.GetInt(TREASUREBOXHELP_KEY, 0);
 	}
 
-	public static void saveTeasureBoxHelp(int count)
+	public static void saveTreasureBoxHelp(int count)
 	{
-		PlayerPrefs.SetInt(TEASUREBOXHELP_KEY, count);
+		PlayerPrefs.SetInt(TREASUREBOXHELP_KEY, count);
 		PlayerPrefs.Save();
 	}
 

@@ -216,7 +216,7 @@ public class GameJobTests : GameTest
             Run("drag " + (i % 2 == 0 ? -200 : 200) + " 0", "wait 0.2");
         }
         Until(() => gm.Wnd_Result.activeSelf);
-        Assert.Equal(1, SaveManager.loadTeasureBoxHelp());
+        Assert.Equal(1, SaveManager.loadTreasureBoxHelp());
         Assert.Equal("芽芽豆 * 0", Text("resultText"));
         // Opened on the frame the box appears, before the beans have started.
         Run("TreasureBoxManager OnOpen", "wait 0.1");

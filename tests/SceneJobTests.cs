@@ -175,13 +175,13 @@ public class SceneJobTests : GameTest
         Run("wait 0.05");
         Open(3);
         Run("wait 0.05");
-        SaveManager.saveTeasureBoxHelp(1);
+        SaveManager.saveTreasureBoxHelp(1);
         string data = Application.persistentDataPath;
         Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
         Assert.Equal(0, SaveManager.loadGamePlaySeenCount());
         Application.persistentDataPath = data;
         Assert.Equal(2, SaveManager.loadGamePlaySeenCount());
-        Assert.Equal(1, SaveManager.loadTeasureBoxHelp());
+        Assert.Equal(1, SaveManager.loadTreasureBoxHelp());
     }
 
     [Fact]
