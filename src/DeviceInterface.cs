@@ -177,9 +177,10 @@ public class DeviceInterface
         }
 
         // When no samples were collected the sums are divided by one, so all three means are zero.
-        currentStageData.brushingSpeed = sum_brushingSpeed / Mathf.Max(1, brushingData.Count);
-        currentStageData.brushingWide = sum_brushingWide / Mathf.Max(1, brushingData.Count);
-        currentStageData.brushingTime = sum_brushingTime / Mathf.Max(1, brushingData.Count);
+        float count = Mathf.Max(1, brushingData.Count);
+        currentStageData.brushingSpeed = sum_brushingSpeed / count;
+        currentStageData.brushingWide = sum_brushingWide / count;
+        currentStageData.brushingTime = sum_brushingTime / count;
 
     }
 
