@@ -154,7 +154,7 @@ public class GameJobTests : GameTest
     [Fact]
     public void HealthBarDrainsWhileBrushingDownToFivePercent()
     {
-        GameManager gm = StartGame();
+        StartGame();
         Run("wait 0.1");
         Assert.Equal(290, Size("healthProgress"));
         Run("GameManager OnBrushingStateChange true", "wait 2");

@@ -36,7 +36,7 @@ namespace UnityEngine
         {
             if (original is Component c)
             {
-                return ((GameObject)Instantiate(c.gameObject)).components[c.gameObject.components.IndexOf(c)];
+                return Instantiate(c.gameObject).components[c.gameObject.components.IndexOf(c)];
             }
             if (original is not GameObject go)
             {
